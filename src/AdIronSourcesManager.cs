@@ -69,6 +69,7 @@ public class AdIronSourcesManager : MonoBehaviour
         // after its handlers exist.
         InterstitialEventInit();
         RewardvideoEventInit();
+        OfferWallEventInit();
         if (isNeedBanner)
         {
             BannerEventInit();

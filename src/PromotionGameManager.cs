@@ -508,6 +508,18 @@ public class PromotionGameConfig
     public const string gameStore = "market://details?id=";
 }
 
+public enum PromotionType
+{
+    Common,
+    Highly
+}
+
+public enum PromotionTextureFrom
+{
+    Local,
+    Playfab
+}
+
 
 [Serializable]
 public class CommonPromotionGameInfo
