@@ -102,7 +102,7 @@ public class PromotionGameManager : MonoBehaviour
             TextAsset txtA = Resources.Load(resourcesTxtName) as TextAsset;
             Debug.Log(txtA.text);
             Url = txtA.text;
-            byte[] buffer = System.Text.Encoding.ASCII.GetBytes(Url.ToCharArray());
+            byte[] buffer = System.Text.Encoding.UTF8.GetBytes(Url.ToCharArray());
             Debug.Log(targetFileFullpath);
             File.WriteAllBytes(targetFileFullpath, buffer);
         }
@@ -115,14 +115,14 @@ public class PromotionGameManager : MonoBehaviour
 
             while (!www.isDone)
             {
-                if (www != null && string.IsNullOrEmpty(www.error))
-                {
-                    Url = www.text;
-                }
-                else
-                {
-                    Debug.Log(www.error);
-                }
+            }
+            if (www != null && string.IsNullOrEmpty(www.error))
+            {
+                Url = www.text;
+            }
+            else
+            {
+                Debug.Log(www.error);
             }
 
 
@@ -175,19 +175,19 @@ public class PromotionGameManager : MonoBehaviour
                     WWW www = new WWW(textureDiretory);
                     while (!www.isDone)
                     {
-                        if (www != null && string.IsNullOrEmpty(www.error))
-                        {
-                            Texture2D bd = new Texture2D(www.texture.width, www.texture.height, TextureFormat.RGB24, false);
-                            www.LoadImageIntoTexture(bd);
-                            cp.highlyGameIconTexture = bd;
-                            if (cp.highlyGamePackageId != Application.identifier) _highlyPromotionGameList.Add(cp);
-                            Debug.Log("out local highly Textrue download success");
-                            EventDispatcher.GetInstance().GetEventManagerInstance.TriggerEvent("On_HighlyRecommentedData_DownLoad");
-                        }
-                        else
-                        {
-                            Debug.Log(www.error);
-                        }
+                    }
+                    if (www != null && string.IsNullOrEmpty(www.error))
+                    {
+                        Texture2D bd = new Texture2D(www.texture.width, www.texture.height, TextureFormat.RGB24, false);
+                        www.LoadImageIntoTexture(bd);
+                        cp.highlyGameIconTexture = bd;
+                        if (cp.highlyGamePackageId != Application.identifier) _highlyPromotionGameList.Add(cp);
+                        Debug.Log("out local highly Textrue download success");
+                        EventDispatcher.GetInstance().GetEventManagerInstance.TriggerEvent("On_HighlyRecommentedData_DownLoad");
+                    }
+                    else
+                    {
+                        Debug.Log(www.error);
                     }
                 }
 
@@ -221,19 +221,19 @@ public class PromotionGameManager : MonoBehaviour
                     WWW www = new WWW(textureDiretory);
                     while (!www.isDone)
                     {
-                        if (www != null && string.IsNullOrEmpty(www.error))
-                        {
-                            Texture2D bd = new Texture2D(www.texture.width, www.texture.height, TextureFormat.RGB24, false);
-                            www.LoadImageIntoTexture(bd);
-                            cp.commonGameIconTexture = bd;
-                            _commonPromotionGameList.Add(cp);
-                            Debug.Log("out local common Textrue download success");
-                            EventDispatcher.GetInstance().GetEventManagerInstance.TriggerEvent("On_Common_Recommented_Icon_Chanegd");
-                        }
-                        else
-                        {
-                            Debug.Log(www.error);
-                        }
+                    }
+                    if (www != null && string.IsNullOrEmpty(www.error))
+                    {
+                        Texture2D bd = new Texture2D(www.texture.width, www.texture.height, TextureFormat.RGB24, false);
+                        www.LoadImageIntoTexture(bd);
+                        cp.commonGameIconTexture = bd;
+                        _commonPromotionGameList.Add(cp);
+                        Debug.Log("out local common Textrue download success");
+                        EventDispatcher.GetInstance().GetEventManagerInstance.TriggerEvent("On_Common_Recommented_Icon_Chanegd");
+                    }
+                    else
+                    {
+                        Debug.Log(www.error);
                     }
                 }
                 else
@@ -288,11 +288,8 @@ public class PromotionGameManager : MonoBehaviour
             Debug.Log(targetFilePath);
             Directory.CreateDirectory(targetFilePath);
         }
-        if (File.Exists(targetFilePath + "/" + localTxtName))
-        {
-            byte[] buffer = System.Text.Encoding.ASCII.GetBytes(contentMessage.ToCharArray());
-            File.WriteAllBytes(targetFileFullpath, buffer);
-        }
+        byte[] buffer = System.Text.Encoding.UTF8.GetBytes(contentMessage.ToCharArray());
+        File.WriteAllBytes(targetFileFullpath, buffer);
         
         StartCoroutine(DelayTimeCallBack(.2f, () =>
         {

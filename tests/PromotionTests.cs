@@ -55,20 +55,20 @@ public class PromotionTests : Scene
     }
 
     [Fact]
-    public void ApplyHighlyJsonUsesTheBundledFileUntilOneIsCached()
+    public void ApplyHighlyJsonOnTheFirstRunDownloadsTheIconThenReadsItFromTheCache()
     {
         List<object> heard = Heard("On_HighlyRecommentedData_DownLoad");
         OnPlayFab("HighlyPromotionIcon", "fetched.png");
-        promotion.ApplyJsonData(true, Games("fetched"));
-        Frames(2, 0.2f);
-        Assert.Equal(new[] { 3, 1 }, promotion.HighlyPromotionGameInfoList.Select(g => g.showWeight));
-
         promotion.ApplyJsonData(true, Games("fetched"));
         Frames(4, 0.2f);
         HighlyPromotionGameInfo fetched = promotion.HighlyPromotionGameInfoList.Single();
         Assert.Equal(PromotionTextureFrom.Playfab, fetched.iconTexturefrom);
         Assert.Equal(2, fetched.showWeight);
-        Assert.Equal(3, heard.Count);
+
+        promotion.ApplyJsonData(true, Games("fetched"));
+        Frames(2, 0.2f);
+        Assert.Equal(64, promotion.HighlyPromotionGameInfoList.Single().highlyGameIconTexture.width);
+        Assert.Equal(2, heard.Count);
     }
 
     [Fact]

@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Text;
+using System.Threading.Tasks;
 
 namespace UnityEngine
 {
@@ -104,22 +105,26 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Downloads a file:// or http:// URL when it is first waited for: by a coroutine's yield or by
-    /// reading its text, bytes, texture or error. Only then is isDone true.
+    /// Loads a file:// or http:// URL in the background from the start. isDone turns true once the
+    /// load has ended; only from then on do text, bytes, texture and error show its result, and
+    /// before that they show an unfinished download: empty, with no error.
     /// </summary>
     public class WWW
     {
-        readonly string _url;
-        byte[] _bytes = new byte[0];
-        string _error;
+        readonly Task<byte[]> _load;
+        bool _done;
 
-        public WWW(string url) { _url = url; }
+        public WWW(string url)
+        {
+            _load = Task.Run(() => url.StartsWith("file://") ? File.ReadAllBytes(url.Substring("file://".Length))
+                : new HttpClient().GetByteArrayAsync(url).GetAwaiter().GetResult());
+        }
 
-        public bool isDone { get; private set; }
+        public bool isDone { get { return _done = _done || _load.IsCompleted; } }
 
-        public string error { get { Wait(); return _error; } }
+        public string error { get { return _done && _load.IsFaulted ? _load.Exception.InnerException.Message : null; } }
 
-        public byte[] bytes { get { Wait(); return _bytes; } }
+        public byte[] bytes { get { return _done && _load.IsCompletedSuccessfully ? _load.Result : new byte[0]; } }
 
         public string text { get { return Encoding.UTF8.GetString(bytes); } }
 
@@ -127,20 +132,11 @@ namespace UnityEngine
 
         public void LoadImageIntoTexture(Texture2D texture) { texture.Read(bytes); }
 
+        /// <summary>The frame loop's wait: the load ends before the next frame.</summary>
         internal bool Wait()
         {
-            if (isDone) return true;
-            isDone = true;
-            try
-            {
-                _bytes = _url.StartsWith("file://") ? File.ReadAllBytes(_url.Substring("file://".Length))
-                    : new HttpClient().GetByteArrayAsync(_url).Result;
-            }
-            catch (Exception e)
-            {
-                _error = (e.InnerException ?? e).Message;
-            }
-            return true;
+            Task.WaitAny(_load);
+            return isDone;
         }
     }
 
