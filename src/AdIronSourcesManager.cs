@@ -124,8 +124,7 @@ public class AdIronSourcesManager : MonoBehaviour
     {
         Debug.Log("unity-script: LoadBanner");
 
-        IronSourceBannerSize size = new IronSourceBannerSize(128, 24);
-        size = IronSourceBannerSize.BANNER;
+        IronSourceBannerSize size = IronSourceBannerSize.BANNER;
         IronSourceBannerPosition position = IronSourceBannerPosition.TOP;
         IronSource.Agent.loadBanner(size, position);
         IronSource.Agent.hideBanner();

@@ -33,8 +33,7 @@ public class PromotionGameManager : MonoBehaviour
     {
         get
         {
-            string _cachepath = Application.persistentDataPath + "/Cache";
-            return _cachepath;
+            return Application.persistentDataPath + "/Cache";
         }
     }
 
@@ -162,8 +161,7 @@ public class PromotionGameManager : MonoBehaviour
                 int localIndex = LocalTextureIndex(_highlyLocalTexture2d, iconTextureName);
                 if (localIndex > -1)
                 {
-                    Texture2D img2d = _highlyLocalTexture2d[localIndex];
-                    cp.highlyGameIconTexture = img2d;
+                    cp.highlyGameIconTexture = _highlyLocalTexture2d[localIndex];
                     if (cp.highlyGamePackageId != Application.identifier) _highlyPromotionGameList.Add(cp);
                     Debug.Log("local highly Textrue download success");
                     EventDispatcher.GetInstance().GetEventManagerInstance.TriggerEvent("On_HighlyRecommentedData_DownLoad");
@@ -208,8 +206,7 @@ public class PromotionGameManager : MonoBehaviour
                 int localIndex = LocalTextureIndex(_commonLocalTexture2d, iconTextureName);
                 if (localIndex > -1)
                 {
-                    Texture2D img2d = _commonLocalTexture2d[localIndex];
-                    cp.commonGameIconTexture = img2d;
+                    cp.commonGameIconTexture = _commonLocalTexture2d[localIndex];
                     _commonPromotionGameList.Add(cp);
                     Debug.Log("local common Textrue download success");
                     EventDispatcher.GetInstance().GetEventManagerInstance.TriggerEvent("On_Common_Recommented_Icon_Chanegd");
@@ -339,8 +336,7 @@ public class PromotionGameManager : MonoBehaviour
     /// </summary>
     public IEnumerator DowloadImageFromUrl(string URL, string savedTextureName, PromotionType type)
     {
-        PromotionType tp = type;
-        string path = string.Concat(CachePath, "/Texture/", tp == PromotionType.Highly ? "Highly" : "Common");
+        string path = string.Concat(CachePath, "/Texture/", type == PromotionType.Highly ? "Highly" : "Common");
         Texture2D _textrue = null;
         bool isDownload = false;
         Debug.LogError(URL);
@@ -355,7 +351,6 @@ public class PromotionGameManager : MonoBehaviour
             string fileName = savedTextureName;
             Debug.Log(fileName);
             string fileType = fileName.Split('.')[fileName.Split('.').Length - 1];
-            string path2 = string.Concat("{0}.", fileType);
             if (!Directory.Exists(Path.Combine(path, fileType)))
             { Directory.CreateDirectory(path); }
 
