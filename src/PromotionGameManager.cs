@@ -74,7 +74,7 @@ public class PromotionGameManager : MonoBehaviour
         _commonLocalTexture2d = new List<Texture2D>(Resources.LoadAll<Texture2D>("CommonPromotionIcon/"));
         _highlyLocalTexture2d = new List<Texture2D>(Resources.LoadAll<Texture2D>("HighlyPromotionIcon/"));
         string localTxtName = isHighlyPromotion ? _highlyJsonTxtName : _commonJsonTxtName;
-        string Url = string.Empty;
+        string jsonText = string.Empty;
         targetFilePath = CachePath + "/JsonData";
         bool isSave = false;
         string targetFileFullpath = Path.Combine(targetFilePath, localTxtName);
@@ -100,8 +100,8 @@ public class PromotionGameManager : MonoBehaviour
             Debug.Log(resourcesTxtName);
             TextAsset txtA = Resources.Load(resourcesTxtName) as TextAsset;
             Debug.Log(txtA.text);
-            Url = txtA.text;
-            byte[] buffer = System.Text.Encoding.UTF8.GetBytes(Url.ToCharArray());
+            jsonText = txtA.text;
+            byte[] buffer = System.Text.Encoding.UTF8.GetBytes(jsonText.ToCharArray());
             Debug.Log(targetFileFullpath);
             File.WriteAllBytes(targetFileFullpath, buffer);
         }
@@ -117,7 +117,7 @@ public class PromotionGameManager : MonoBehaviour
             }
             if (www != null && string.IsNullOrEmpty(www.error))
             {
-                Url = www.text;
+                jsonText = www.text;
             }
             else
             {
@@ -126,9 +126,9 @@ public class PromotionGameManager : MonoBehaviour
 
 
         }
-        if (Url != string.Empty)
+        if (jsonText != string.Empty)
         {
-            DealPromotionMessages(Url, isHighlyPromotion);
+            DealPromotionMessages(jsonText, isHighlyPromotion);
         }
 
 
@@ -168,9 +168,9 @@ public class PromotionGameManager : MonoBehaviour
                 }
                 else if (IsInsideFolder(CachePath + "/Texture/Highly", CachePath + "/Texture/Highly/" + iconTextureName) && File.Exists(CachePath + "/Texture/Highly/" + iconTextureName))
                 {
-                    string textureDiretory = "file:///" + CachePath + "/Texture/Highly/" + iconTextureName;
-                    Debug.Log(textureDiretory);
-                    WWW www = new WWW(textureDiretory);
+                    string textureUrl = "file:///" + CachePath + "/Texture/Highly/" + iconTextureName;
+                    Debug.Log(textureUrl);
+                    WWW www = new WWW(textureUrl);
                     while (!www.isDone)
                     {
                     }
@@ -213,9 +213,9 @@ public class PromotionGameManager : MonoBehaviour
                 }
                 else if (IsInsideFolder(CachePath + "/Texture/Common", CachePath + "/Texture/Common/" + iconTextureName) && File.Exists(CachePath + "/Texture/Common/" + iconTextureName))
                 {
-                    string textureDiretory = "file:///" + CachePath + "/Texture/Common/" + iconTextureName;
-                    Debug.Log(textureDiretory);
-                    WWW www = new WWW(textureDiretory);
+                    string textureUrl = "file:///" + CachePath + "/Texture/Common/" + iconTextureName;
+                    Debug.Log(textureUrl);
+                    WWW www = new WWW(textureUrl);
                     while (!www.isDone)
                     {
                     }
@@ -371,8 +371,8 @@ public class PromotionGameManager : MonoBehaviour
                 Debug.Log("Texture name is outside of the texture folder: " + fileName);
             }
 
-            string textureDiretory = "file:///" + Path.Combine(path, fileName);
-            Debug.Log(textureDiretory);
+            string textureUrl = "file:///" + Path.Combine(path, fileName);
+            Debug.Log(textureUrl);
         }
         else
         {
